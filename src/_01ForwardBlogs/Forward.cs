@@ -9,6 +9,7 @@ using WindowsFormsApplication1.CodeClass.Operation;
 using System.IO;
 using WindowsFormsApplication1.StaticClassFiles;
 using WindowsFormsApplication1.Operation;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace WindowsFormsApplication1._01ForwardBlogs
 {
