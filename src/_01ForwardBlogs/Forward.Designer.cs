@@ -39,7 +39,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             this.txt_urlS = new System.Windows.Forms.TextBox();
             this.button1 = new System.Windows.Forms.Button();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.label1 = new ThreadLabel();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
             this.groupBox1.SuspendLayout();
@@ -205,7 +205,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
         private System.Windows.Forms.TreeView tree_suibiTime;
         private System.Windows.Forms.TreeView tree_suibiType;
         private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.Label label1;
+        private ThreadLabel label1;
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioButton2;
     }

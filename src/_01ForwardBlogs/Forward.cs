@@ -18,8 +18,9 @@ namespace WindowsFormsApplication1._01ForwardBlogs
         public Forward()
         {
             // Cross-thread checks are turned off because threan_start runs on a worker thread and
-            // writes label1, reads the tree nodes and re-enables button1 directly. With the check
-            // on, those accesses throw InvalidOperationException under the debugger.
+            // reads label1 and the tree nodes directly; its writes to label1 and button1 are made
+            // on the window's thread. With the check on, those reads throw
+            // InvalidOperationException under the debugger.
             Control.CheckForIllegalCrossThreadCalls = false;
             InitializeComponent();
         }
@@ -391,7 +392,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             SaveFile(list_ShuibiTime, "随笔档案", document);
             SaveFile(list_tagS, "标签", document);
             label1.Text = "备份已完成~";
-            button1.Enabled = true;
+            button1.Invoke((MethodInvoker)delegate { button1.Enabled = true; });
             ExpansionClass.ThreadClose(thread);
         } 
         #endregion
