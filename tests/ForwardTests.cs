@@ -77,15 +77,14 @@ namespace WindowsFormsApplication1.Tests
             list.ClearSelected();
             list.SetSelected(1, true);
             Assert.Equal("http://www.cnblogs.com/bob/", text.Text);
+            Assert.Equal("随笔分类", type.Nodes[0].Text);
             Assert.Equal(new[] { "数据库" }, type.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "2023年12月", "2023年11月" }, time.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("http://www.cnblogs.com/bob/tag/sql/", tag.Nodes[0].Nodes.Cast<TreeNode>().Single().Name);
             Assert.True(type.CheckBoxes && time.CheckBoxes && tag.CheckBoxes);
 
             text.Text = "http://www.cnblogs.com/alice/";
-            Assert.Equal("随笔分类", type.Nodes[0].Text);
             Assert.Equal(new[] { "CSharp", "Web前端" }, type.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal(new[] { "2024年2月", "2024年1月" }, time.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal(new[] { "dotnet", "html", "入门" }, tag.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal("http://www.cnblogs.com/alice/tag/dotnet/", tag.Nodes[0].Nodes[0].Name);
 
             list.SetSelected(0, true);
             Assert.Equal("http://www.cnblogs.com/alice/\r\nhttp://www.cnblogs.com/bob/\r\n", text.Text);
