@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1.Blogging {
         /// Posts data as a form body and returns the body of the reply.
         /// </summary>
         public static string PostReqest(string url, string data) {
-            StringContent content = new StringContent(data ?? "", Encoding.UTF8, "application/x-www-form-urlencoded");
+            StringContent content = new StringContent(data, Encoding.UTF8, "application/x-www-form-urlencoded");
             HttpResponseMessage response = httpClient.PostAsync(new Uri(url), content).Result;
             return response.Content.ReadAsStringAsync().Result;
         }

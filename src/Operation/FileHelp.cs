@@ -23,8 +23,7 @@ namespace WindowsFormsApplication1.Operation {
         /// Makes the folder if it is missing.
         /// </summary>
         public static void CreatePath(string path) {
-            if (!Directory.Exists(path))
-                Directory.CreateDirectory(path);
+            Directory.CreateDirectory(path);
         }
 
         /// <summary>

@@ -37,11 +37,10 @@ namespace WindowsFormsApplication1.CodeClass.Operation {
         }
 
         /// <summary>
-        /// The text of the div with that id, or "" when the file has none.
+        /// The text of the div with that id.
         /// </summary>
         private static string GetText(HtmlDocument doc, string id) {
-            HtmlNode node = doc.DocumentNode.SelectSingleNode("//div[@id='" + id + "']");
-            return node == null ? "" : HtmlEntity.DeEntitize(node.InnerText);
+            return HtmlEntity.DeEntitize(doc.DocumentNode.SelectSingleNode("//div[@id='" + id + "']").InnerText);
         }
         #endregion
     }
