@@ -46,10 +46,16 @@ def tag_url(blog, tag):
     return "%s/%s/tag/%s/" % (SITE, blog, quote(tag))
 
 
+def simple(blog):
+    """A blog of the simple theme: its post lists have no heading and its pager shows page numbers only."""
+    return DATA["blogs"][blog].get("theme") == "simple"
+
+
 def entry_list(blog, title, posts):
     items = "".join("<div class='entrylistPosttitle'><a href='%s'>%s</a></div>" % (post_url(blog, p), html.escape(p["title"]))
                     for p in posts)
-    return page(title, "<div class='entrylist'><h1 class='entrylistTitle'>%s</h1>%s</div>" % (html.escape(title), items))
+    heading = "" if simple(blog) else "<h1 class='entrylistTitle'>%s</h1>" % html.escape(title)
+    return page(title, "<div class='entrylist'>%s%s</div>" % (heading, items))
 
 
 def tag_page(blog, tag, number):
@@ -59,7 +65,8 @@ def tag_page(blog, tag, number):
     pages = (len(posts) + PAGE - 1) // PAGE
     links = "".join("<div class='PostList'><a href='%s'>%s</a></div>" % (post_url(blog, p), html.escape(p["title"]))
                     for p in posts[(number - 1) * PAGE:number * PAGE])
-    pager = "<div class='Pager'>共%d页: %s</div>" % (pages, " ".join(str(i) for i in range(1, pages + 1))) if pages > 1 else ""
+    numbers = " ".join(str(i) for i in range(1, pages + 1))
+    pager = "<div class='Pager'>%s</div>" % (numbers if simple(blog) else "共%d页: %s" % (pages, numbers)) if pages > 1 else ""
     return page(tag, "<div id='myposts'><h3 class='myposts_title'>%s</h3>%s</div>%s" % (html.escape(tag), links, pager))
 
 

@@ -56,12 +56,13 @@ namespace WindowsFormsApplication1.Tests
         public void ReleasePublishesOnTheBlogAndRefusesATitleTwice()
         {
             SignIn();
-            string title = "发布 " + Guid.NewGuid().ToString("N"), mess = "";
-            Assert.True(CnBlogsHelps.Release(ref mess, title, "<p>正文 a+b&c</p>", "发布测试", TypeValue("Web前端")));
+            string title = "发布 a+b&c " + Guid.NewGuid().ToString("N"), mess = "";
+            Assert.True(CnBlogsHelps.Release(ref mess, title, "<p>正文 a+b&c</p>", "发布+测试", TypeValue("Web前端")));
             Assert.StartsWith("http://www.cnblogs.com/alice/p/", mess);
             Assert.Contains("<p>正文 a+b&c</p>", BlogCommon.GetRequest(mess));
+            Assert.Contains(title.Replace("&", "&amp;"), BlogCommon.GetRequest(mess));
             Assert.Contains(mess, BlogCommon.GetRequest("http://www.cnblogs.com/alice/category/12.html"));
-            Assert.Contains("发布测试", CnBlogsHelps.GetBolgTag());
+            Assert.Contains("发布+测试", CnBlogsHelps.GetBolgTag());
 
             Assert.False(CnBlogsHelps.Release(ref mess, title, "again", "", TypeValue("Web前端")));
             Assert.Equal("系统提示~相同标题的内容已存在", mess);

@@ -137,6 +137,15 @@ namespace WindowsFormsApplication1.Tests
             Backup(true);
             Assert.Contains("my_html_postBody", File.ReadAllText(post));
             Assert.Equal(saved, indexed());
+
+            // bob's lists have no heading and his tag's pager shows page numbers only: the posts go
+            // to 未分类, and the tag is read as one page.
+            Find<TextBox>("txt_urlS").Text = "http://www.cnblogs.com/bob/";
+            foreach (string name in new[] { "tree_suibiType", "tree_tag" })
+                Check(Find<TreeView>(name), Find<TreeView>(name).Nodes[0], true);
+            Backup(false);
+            Assert.Equal(3, Directory.GetFiles(Path.Combine(folder, "File", "bob", "随笔类型", "未分类"), "*.html").Length);
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(folder, "File", "bob", "标签", "sql"), "*.html").Length);
         }
     }
 }

@@ -26,6 +26,7 @@ namespace WindowsFormsApplication1.Blogging {
         /// profile link is found.
         /// </summary>
         public static bool LoginCnblogs(ref string BlogName, string username = "", string password = "", string imgCode = "", string result = "") {
+            BlogCommon.httpClient.DefaultRequestHeaders.Remove("user-agent");
             BlogCommon.httpClient.DefaultRequestHeaders.Add("user-agent", "Mozilla/5.0 (Windows NT 6.1; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/36.0.1985.143 Safari/537.36");
             // WebForms postbacks carry the __VIEWSTATE and __EVENTVALIDATION of the page that was
             // served, so both are copied from that page.
@@ -89,7 +90,7 @@ namespace WindowsFormsApplication1.Blogging {
 
         /// <summary>
         /// Publishes to 文章url. type must already be a "name=value" pair, as GetBolgType builds it.
-        /// title and tag are appended without encoding. On success mess holds the post link. On
+        /// title and tag are URL-encoded. On success mess holds the post link. On
         /// failure it holds a known site message, or is left unchanged and the reply is logged.
         /// </summary>
         public static bool Release(ref string mess, string title = "", string content = "", string tag = "", string type = "") {
@@ -100,11 +101,11 @@ namespace WindowsFormsApplication1.Blogging {
 
             //对中文进行编码
             StringBuilder sb = new StringBuilder();
-            // View state and body may contain "+", "/", "=" or Chinese text, so they are encoded
-            // as UTF-8.
+            // View state, title, body and tags may contain "&", "+", "/", "=" or Chinese text, so
+            // they are encoded as UTF-8.
             sb.Append("__VIEWSTATE=" + HttpUtility.UrlEncode(_VIEWSTATE, System.Text.Encoding.UTF8));
             sb.Append("&__VIEWSTATEGENERATOR=FE27D343");
-            sb.Append("&Editor%24Edit%24txbTitle=" + title);
+            sb.Append("&Editor%24Edit%24txbTitle=" + HttpUtility.UrlEncode(title, System.Text.Encoding.UTF8));
             sb.Append("&Editor%24Edit%24EditorBody=" + HttpUtility.UrlEncode(content, System.Text.Encoding.UTF8));
             sb.Append("&" + type);
             sb.Append("&Editor$Edit$Advanced$ckbPublished=on");
@@ -113,7 +114,7 @@ namespace WindowsFormsApplication1.Blogging {
             sb.Append("&Editor$Edit$Advanced$chkMainSyndication=on");
             sb.Append("&Editor$Edit$Advanced$txbEntryName=");
             sb.Append("&Editor$Edit$Advanced$txbExcerpt=");
-            sb.Append("&Editor$Edit$Advanced$txbTag=" + tag);
+            sb.Append("&Editor$Edit$Advanced$txbTag=" + HttpUtility.UrlEncode(tag, System.Text.Encoding.UTF8));
             sb.Append("&Editor$Edit$Advanced$tbEnryPassword=");
             sb.Append("&Editor$Edit$lkbPost=发布");
             // StringContent defaults to text/plain. The content type is replaced so the server

@@ -19,6 +19,7 @@ namespace WindowsFormsApplication1.Blogging {
         /// Success is recognised only by the redirect_back body in the reply.
         /// </summary>
         public static bool LoginCsdn(string username = "", string password = "", string imgCode = "", string result = "", int blogtype = 0) {
+            BlogCommon.httpClient.DefaultRequestHeaders.Remove("user-agent");
             BlogCommon.httpClient.DefaultRequestHeaders.Add("user-agent","Mozilla/5.0 (Windows NT 6.1; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/36.0.1985.143 Safari/537.36");
             string url = "https://passport.csdn.net/account/login";
             result = BlogCommon.GetRequest(url);

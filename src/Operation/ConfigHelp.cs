@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1.Operation {
                 HtmlNodeCollection collection = doc.DocumentNode.SelectNodes("//blogtype/item");
                 if (collection != null && collection.Count > 0) {
                     for (int i = 0; i < collection.Count; i++) {
-                        string key = collection[i].Attributes["key"].Value;
+                        string key = collection[i].Attributes["key"]?.Value;
                         if (string.IsNullOrEmpty(key)) continue;
                         string url = collection[i].ChildNodes["url"].InnerHtml;
                         string content = collection[i].ChildNodes["content"].InnerHtml;

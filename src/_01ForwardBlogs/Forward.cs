@@ -210,8 +210,9 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             {
                 string mess = Pager[Pager.Count - 1].InnerText.Trim();
                 // This keeps the characters from position 1 up to the first '页'; for "共3页" that is
-                // "3". If TryParse fails, PagerMax becomes 0 and the unpaged branch below runs.
-                mess = mess.Substring(1, mess.IndexOf('页') - 1);
+                // "3". Without a '页', or if TryParse fails, PagerMax becomes 0 and the unpaged branch
+                // below runs.
+                mess = mess.IndexOf('页') > 0 ? mess.Substring(1, mess.IndexOf('页') - 1) : "";
                 int.TryParse(mess, out PagerMax);
             }
             ///有分页
@@ -298,7 +299,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                     list_urlS.Add(new string[] {
                     nodeCollection[i].Attributes["href"].Value
                     ,nodeCollection[i].InnerText
-                    ,htmlNodeCollection2.Count>=1? htmlNodeCollection2[0].InnerText:"未分类"
+                    ,mess
                 });
                 }
             }
@@ -470,7 +471,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                                 {
                                     // Every link except in-page '#' anchors is disabled, so the
                                     // saved page does not navigate away.
-                                    if (nodeCollection[i].Attributes["href"] != null && nodeCollection[i].Attributes["href"].Value[0] != '#')
+                                    if (nodeCollection[i].Attributes["href"] != null && !nodeCollection[i].Attributes["href"].Value.StartsWith("#"))
                                         nodeCollection[i].Attributes["href"].Value = "javascript:void()";
                                 }
                             }
@@ -534,7 +535,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                 {
                     string fileName = "";
                     bool isbc = false;
-                    string str = nodeCollection[i].Attributes["src"].Value;
+                    string str = nodeCollection[i].Attributes["src"]?.Value;
                     // A src with no '/' or starting with '/' is left untouched and not downloaded.
                     if (str != null && str.IndexOf('/') > 0)
                     {
