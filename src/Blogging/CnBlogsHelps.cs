@@ -67,9 +67,9 @@ namespace WindowsFormsApplication1.Blogging {
                 return false;
             else if (result.Contains("<title>博客园 - 开发者的网上家园</title>")) {
                 result = BlogCommon.GetRequest(BlogUrlString.博客名称url);
-                HtmlDocument doc3 = new HtmlDocument();
-                doc3.LoadHtml(result);
-                HtmlNodeCollection nodes = doc3.DocumentNode.SelectNodes("//div[@id='header_user_right']/a");
+                HtmlDocument doc = new HtmlDocument();
+                doc.LoadHtml(result);
+                HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//div[@id='header_user_right']/a");
                 if (nodes != null) {
                     // Only the first header link is read. The blog name is its second-to-last path
                     // segment: "/u/abc/" splits into ["", "u", "abc", ""], and index 2 gives
@@ -124,12 +124,12 @@ namespace WindowsFormsApplication1.Blogging {
             //获取返回消息
             HttpResponseMessage response = BlogCommon.httpClient.PostAsync(new Uri(blogurl), stringContent).Result;
             //验证是否发布成功 
-            string mess2 = response.Content.ReadAsStringAsync().Result;
+            string reply = response.Content.ReadAsStringAsync().Result;
             // Success is judged by text in the reply. The link is read from the link_post_title
             // anchor, and a reply without that anchor throws here.
-            if (mess2.Contains("发布成功")) {
+            if (reply.Contains("发布成功")) {
                 HtmlDocument doc = new HtmlDocument();
-                doc.LoadHtml(mess2);
+                doc.LoadHtml(reply);
                 var collection = doc.DocumentNode.SelectSingleNode("//a[@id='link_post_title']").Attributes;
                 for (int i = 0; i < collection.Count; i++) {
                     if (collection[i].Name == "href") {
@@ -145,14 +145,14 @@ namespace WindowsFormsApplication1.Blogging {
                 List<string> errlist = ConfigureClass.GetErrMessg(BolgType.CNBLOGS);
                 if (errlist != null) {
                     for (int i = 0; i < errlist.Count; i++) {
-                        if (mess2.Contains(errlist[i].Trim())) {
+                        if (reply.Contains(errlist[i].Trim())) {
                             mess = "系统提示~" + errlist[i].Trim();
                             return false;
                         }
                     }
                 }
                 // An empty folder is passed when PathBlogs is null.
-                FileHelp.SaveFile(FileHelp.PathBlogs ?? "", "cnblogs.log", mess2, true);
+                FileHelp.SaveFile(FileHelp.PathBlogs ?? "", "cnblogs.log", reply, true);
                 return false;
             }
         }
@@ -181,11 +181,9 @@ namespace WindowsFormsApplication1.Blogging {
                             // one odd cell does not drop the whole list.
                             try {
                                 var htmlaAtt = table[j].ChildNodes[0].Attributes;
-                                string value = string.Empty;
-                                string key = string.Empty;
-                                value = htmlaAtt["name"].Value;
+                                string value = htmlaAtt["name"].Value;
                                 value = value + "=" + htmlaAtt["value"].Value;
-                                key = table[j].ChildNodes[1].InnerText;
+                                string key = table[j].ChildNodes[1].InnerText;
                                 if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value)) {
                                     list.Add(new { key, value });
                                 }
@@ -229,9 +227,9 @@ namespace WindowsFormsApplication1.Blogging {
         /// </summary>
         public static string GetResultSaveImg(ref string path) {
             string result = BlogCommon.GetRequest(BlogUrlString.登录url);
-            HtmlDocument doc1 = new HtmlDocument();
-            doc1.LoadHtml(result);
-            HtmlNode node = doc1.DocumentNode.SelectSingleNode("//img[@id='c_login_logincaptcha_CaptchaImage']");
+            HtmlDocument doc = new HtmlDocument();
+            doc.LoadHtml(result);
+            HtmlNode node = doc.DocumentNode.SelectSingleNode("//img[@id='c_login_logincaptcha_CaptchaImage']");
             if (node != null && node.Attributes.Count > 0) {
                 // The image src is relative, so the passport host is prefixed.
                 img_yzm_url = "https://passport.cnblogs.com" + new Regex("id=\"c_login_logincaptcha_CaptchaImage\" src=\"(.*?)\"").Match(result).Groups[1].Value;

@@ -25,14 +25,14 @@ namespace WindowsFormsApplication1.Blogging {
             result = BlogCommon.GetRequest(url);
             // The hidden lt and execution values from that page are posted back with the
             // credentials. If either is missing, an empty string is sent.
-            string temp = new Regex("name=\"lt\" value=\"(.*?)\"").Match(result).Groups[1].Value;
-            string temp2 = new Regex("name=\"execution\" value=\"(.*?)\"").Match(result).Groups[1].Value;
+            string lt = new Regex("name=\"lt\" value=\"(.*?)\"").Match(result).Groups[1].Value;
+            string execution = new Regex("name=\"execution\" value=\"(.*?)\"").Match(result).Groups[1].Value;
             Dictionary<string, string> dict = new Dictionary<string, string>()
             {
                 {"username",username},
                 {"password",password},
-                {"lt",temp},
-                {"execution",temp2},
+                {"lt",lt},
+                {"execution",execution},
                 {"_eventId","submit"},
             };
             if (!string.IsNullOrEmpty(imgCode)) {
