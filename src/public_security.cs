@@ -95,14 +95,14 @@ namespace WindowsFormsApplication1
         /// </summary>
         public string Decrypt(string encryptedText)
         {
-            byte[] msInput = Convert.FromBase64String(encryptedText);
+            byte[] data = Convert.FromBase64String(encryptedText);
 
-            Stream ms1 = new MemoryStream(msInput);
+            MemoryStream msInput = new MemoryStream(data);
             MemoryStream msOutput = new MemoryStream();  // destination of the decryption
 
             CryptoStream decryptionStream = new CryptoStream
             (
-                ms1,
+                msInput,
                 decryptor,
                 CryptoStreamMode.Read
             );
