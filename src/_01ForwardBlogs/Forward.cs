@@ -132,17 +132,15 @@ namespace WindowsFormsApplication1._01ForwardBlogs
 
                 if (e.Node.Nodes != null && e.Node.Checked)
                 {
-                    foreach (var item in e.Node.Nodes)
+                    foreach (TreeNode treeNode in e.Node.Nodes)
                     {
-                        TreeNode treeNode = (TreeNode)item;
                         treeNode.Checked = true;
                     }
                 }
                 else if (e.Node.Nodes != null && !e.Node.Checked)
                 {
-                    foreach (var item in e.Node.Nodes)
+                    foreach (TreeNode treeNode in e.Node.Nodes)
                     {
-                        TreeNode treeNode = (TreeNode)item;
                         treeNode.Checked = false;
                     }
                 }
@@ -163,7 +161,6 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                 HtmlNodeCollection nodeCollection = docment.DocumentNode.SelectNodes(where);
                 if (nodeCollection != null && nodeCollection.Count > 0)
                 {
-                    List<object> list = new List<object>();
                     // Each tree holds one root captioned TreeName, and its children carry the link
                     // href in Name. threan_start reads Nodes[0].Nodes and passes Name on as the
                     // URL to fetch.
@@ -177,7 +174,6 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                         TreeNode tr2 = new TreeNode();
                         string name = nodeCollection[i].Attributes["href"].Value;
                         string text = nodeCollection[i].InnerText;
-                        list.Add(new { url = name, name = text });
                         tr2.Text = text;
                         tr2.Name = name;
                         tr.Nodes.Add(tr2);
@@ -355,9 +351,8 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             list_ShuibiType = new List<string[]>();
             if (tree_suibiType.Nodes != null && tree_suibiType.Nodes.Count > 0)
             {
-                foreach (var item in tree_suibiType.Nodes[0].Nodes)
+                foreach (TreeNode treeNode in tree_suibiType.Nodes[0].Nodes)
                 {
-                    TreeNode treeNode = (TreeNode)item;
                     if(treeNode.Checked)
                getShuibiType_all_url(treeNode.Name, ref list_ShuibiType);
                 }
@@ -366,9 +361,8 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             list_ShuibiTime = new List<string[]>();
             if (tree_suibiTime.Nodes != null && tree_suibiTime.Nodes.Count > 0)
             {
-                foreach (var item in tree_suibiTime.Nodes[0].Nodes)
+                foreach (TreeNode treeNode in tree_suibiTime.Nodes[0].Nodes)
                 {
-                    TreeNode treeNode = (TreeNode)item;
                     if (treeNode.Checked)
                     getShuibiTime_all_url(treeNode.Name, ref list_ShuibiTime);
                 }
@@ -377,9 +371,8 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             list_tagS = new List<string[]>();
             if (tree_tag.Nodes != null &&tree_tag.Nodes.Count > 0)
             {
-                foreach (var item in tree_tag.Nodes[0].Nodes)
+                foreach (TreeNode treeNode in tree_tag.Nodes[0].Nodes)
                 {
-                    TreeNode treeNode = (TreeNode)item;
                     if (treeNode.Checked)
                     getTag_all_url(treeNode.Name, ref list_tagS);
                 }
@@ -519,7 +512,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
         }
         #endregion
         #region saveImg 保存图片
-        public void saveImg(HtmlDocument docment, string FilePaht, string mess ="")
+        public void saveImg(HtmlDocument docment, string path, string mess ="")
         {
 
             HtmlNodeCollection nodeCollection = docment.DocumentNode.SelectNodes("//img");
@@ -540,7 +533,6 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                     if (str != null && str.IndexOf('/') > 0)
                     {
                         fileName = ToFileName(str.Substring(str.LastIndexOf('/') + 1));
-                        string path = FilePaht;
                         // The src is rewritten to the local path before the download, whether or
                         // not the download succeeds.
                         nodeCollection[i].Attributes["src"].Value = path + rdm1 + fileName;
