@@ -50,11 +50,11 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                 {
                     // The recommended-list hrefs are site-relative, so the host is prepended. If
                     // nothing matches, nodeCollection is null and the catch reports the error.
-                    string name = "http://www.cnblogs.com" + nodeCollection[i].Attributes["href"].Value;
+                    string url = "http://www.cnblogs.com" + nodeCollection[i].Attributes["href"].Value;
                     string text = "NO." + (i + 1) + " " + nodeCollection[i].InnerText;
                     list.Add(new
                     {
-                        url = name,
+                        url,
                         name = text
                     });
 
@@ -221,10 +221,10 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                     string PagerURL = url + "default.html?page=" + (i);
                     document.LoadHtml(BlogCommon.GetRequest(PagerURL));
                     HtmlNodeCollection nodeCollection = document.DocumentNode.SelectNodes("//div[@id='myposts']//div[@class='PostList']//a");
-                    HtmlNodeCollection nodeCollection2 = document.DocumentNode.SelectNodes("//h3[@class='myposts_title']");
+                    HtmlNodeCollection titleNodes = document.DocumentNode.SelectNodes("//h3[@class='myposts_title']");
                     // A page without a myposts_title heading contributes no URLs.
-                    if (nodeCollection2 == null) continue;
-                    string title = nodeCollection2.Count >= 1 ? nodeCollection2[0].InnerText : "未分类";
+                    if (titleNodes == null) continue;
+                    string title = titleNodes.Count >= 1 ? titleNodes[0].InnerText : "未分类";
                     label1.Text = "读取[" + title + "]" + i + "/" + PagerMax + "页url地址";
 
                     if (nodeCollection != null && nodeCollection.Count > 0)
@@ -247,11 +247,11 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             {
                 HtmlNodeCollection nodeCollection = document.DocumentNode.SelectNodes("//div[@id='myposts']//div[@class='PostList']//a");
                 string title = string.Empty;
-                HtmlNodeCollection nodeCollection2 = document.DocumentNode.SelectNodes("//h3[@class='myposts_title']");
-                if (nodeCollection2 == null)
-                    nodeCollection2 = document.DocumentNode.SelectNodes("//h1[@class='PostListTitle']");
-                if (nodeCollection2 != null)
-                    title = nodeCollection2.Count >= 1 ? nodeCollection2[0].InnerText : "未分类";
+                HtmlNodeCollection titleNodes = document.DocumentNode.SelectNodes("//h3[@class='myposts_title']");
+                if (titleNodes == null)
+                    titleNodes = document.DocumentNode.SelectNodes("//h1[@class='PostListTitle']");
+                if (titleNodes != null)
+                    title = titleNodes.Count >= 1 ? titleNodes[0].InnerText : "未分类";
                 else
                     title = "未分类";
                 if (nodeCollection != null && nodeCollection.Count > 0)
@@ -283,19 +283,19 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             // These are fallback selectors for a second page layout. The same pair is used for
             // archives.
             if (nodeCollection == null) nodeCollection = document.DocumentNode.SelectNodes("//div[@id='content']//div[@class='post post-list-item']/h2/a");
-            HtmlNodeCollection htmlNodeCollection2 = document.DocumentNode.SelectNodes("//h1[@class='entrylistTitle']");
-            if (htmlNodeCollection2 == null) htmlNodeCollection2 = document.DocumentNode.SelectNodes("//div[@id='content']/h2");
-            string mess = htmlNodeCollection2 != null ? htmlNodeCollection2[0].InnerText : "未分类";
+            HtmlNodeCollection titleNodes = document.DocumentNode.SelectNodes("//h1[@class='entrylistTitle']");
+            if (titleNodes == null) titleNodes = document.DocumentNode.SelectNodes("//div[@id='content']/h2");
+            string title = titleNodes != null ? titleNodes[0].InnerText : "未分类";
             if (nodeCollection != null && nodeCollection.Count > 0)
             {
                 for (int i = 0; i < nodeCollection.Count; i++)
                 {
 
-                    label1.Text = "正在读取[" + mess + "]" + (i + 1) + "/" + nodeCollection.Count + "页url地址";
+                    label1.Text = "正在读取[" + title + "]" + (i + 1) + "/" + nodeCollection.Count + "页url地址";
                     list_urlS.Add(new string[] {
                     nodeCollection[i].Attributes["href"].Value
                     ,nodeCollection[i].InnerText
-                    ,mess
+                    ,title
                 });
                 }
             }
@@ -312,19 +312,19 @@ namespace WindowsFormsApplication1._01ForwardBlogs
             document.LoadHtml(BlogCommon.GetRequest(url));
             HtmlNodeCollection nodeCollection = document.DocumentNode.SelectNodes("//div[@class='entrylistPosttitle']//a");
             if (nodeCollection == null) nodeCollection = document.DocumentNode.SelectNodes("//div[@id='content']//div[@class='post post-list-item']/h2/a");
-            HtmlNodeCollection htmlNodeCollection2 = document.DocumentNode.SelectNodes("//h1[@class='entrylistTitle']");
-            if (htmlNodeCollection2 == null) htmlNodeCollection2 = document.DocumentNode.SelectNodes("//div[@id='content']/h2");
-            string mess = htmlNodeCollection2 != null ? htmlNodeCollection2[0].InnerText : "未分类";
+            HtmlNodeCollection titleNodes = document.DocumentNode.SelectNodes("//h1[@class='entrylistTitle']");
+            if (titleNodes == null) titleNodes = document.DocumentNode.SelectNodes("//div[@id='content']/h2");
+            string title = titleNodes != null ? titleNodes[0].InnerText : "未分类";
             if (nodeCollection != null && nodeCollection.Count > 0)
             {
 
                 for (int i = 0; i < nodeCollection.Count; i++)
                 {
-                    label1.Text = "正在读取[" + mess + "]" + (i + 1) + "/" + nodeCollection.Count + "页url地址";
+                    label1.Text = "正在读取[" + title + "]" + (i + 1) + "/" + nodeCollection.Count + "页url地址";
                     list_urlS.Add(new string[] {
                 nodeCollection[i].Attributes["href"].Value
                 ,nodeCollection[i].InnerText
-                ,mess
+                ,title
                 });
                 }
             }
@@ -424,17 +424,17 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                             // The layout is PathBlogs + File\ + author\ + type\ + group\.
                             // Backslashes are removed from each piece, so a title cannot add
                             // folder levels.
-                            string mypath1 = ForwardPath + name.Replace(@"\", string.Empty) + @"\" + type + @"\" + list_str[k][2].Replace(@"\", string.Empty) + @"\";
+                            string folder = ForwardPath + name.Replace(@"\", string.Empty) + @"\" + type + @"\" + list_str[k][2].Replace(@"\", string.Empty) + @"\";
                             for (int i = 0; i < regStr.Length; i++)
                             {
                                 if (regStr[i].Length == 0) continue;
-                                mypath1 = mypath1.Replace(regStr[i], string.Empty);
+                                folder = folder.Replace(regStr[i], string.Empty);
                             }
                             
                             // The base path is prepended only after stripping, so a drive colon in
                             // FileHelp.PathBlogs survives.
-                            mypath1 = FileHelp.PathBlogs + mypath1;
-                            string fileUrl = mypath1 + mytitle + ".html";
+                            folder = FileHelp.PathBlogs + folder;
+                            string fileUrl = folder + mytitle + ".html";
 
                             //区分增量备份/全量备份
                             if (radioButton2.Checked && File.Exists(fileUrl))
@@ -473,9 +473,9 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                             #region 保存页面
                             label1.Text = "准备保存[" + name + "/" + type + "]内容" + (k + 1) + "/" + list_str.Count + "~";
                             // The imgs folder has to exist before saveImg writes into it.
-                            FileHelp.CreatePath(mypath1 + "imgs\\");
+                            FileHelp.CreatePath(folder + "imgs\\");
                             //处理图片
-                            saveImg(docment, mypath1 + "imgs\\", label1.Text + "...");
+                            saveImg(docment, folder + "imgs\\", label1.Text + "...");
                             
                             
                             docment.CreateAttribute("url", url);
@@ -499,8 +499,8 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                             // A failure is logged to err.txt in that author/type folder, and the
                             // loop moves on to the next post.
                             string err = url + "\r\n" + ex.Message + "\r\n" + ex.StackTrace + "\r\n\r\n";
-                            string str1 = FileHelp.PathBlogs + ForwardPath + name + @"\" + type + @"\";
-                            FileHelp.SaveFile(str1, "err.txt", err, false);
+                            string errPath = FileHelp.PathBlogs + ForwardPath + name + @"\" + type + @"\";
+                            FileHelp.SaveFile(errPath, "err.txt", err, false);
                         }
                     }
                     else
@@ -522,12 +522,12 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                 Random rdm = new Random();
                 // There is one prefix per page, in the range 1000–9998. It keeps images with the
                 // same file name from different pages apart.
-                int rdm1 = rdm.Next(1000, 9999);
-                string path2 = string.Empty;
+                int prefix = rdm.Next(1000, 9999);
+                string lastPath = string.Empty;
                 for (int i = 0; i < nodeCollection.Count; i++)
                 {
                     string fileName = "";
-                    bool isbc = false;
+                    bool isError = false;
                     string str = nodeCollection[i].Attributes["src"]?.Value;
                     // A src with no '/' or starting with '/' is left untouched and not downloaded.
                     if (str != null && str.IndexOf('/') > 0)
@@ -535,15 +535,15 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                         fileName = ToFileName(str.Substring(str.LastIndexOf('/') + 1));
                         // The src is rewritten to the local path before the download, whether or
                         // not the download succeeds.
-                        nodeCollection[i].Attributes["src"].Value = path + rdm1 + fileName;
-                        // path2 remembers only the previous image, so only an immediate repeat is
-                        // skipped; repeats further apart are fetched again.
-                        if (path2 == path + rdm1 + fileName)
+                        nodeCollection[i].Attributes["src"].Value = path + prefix + fileName;
+                        // lastPath remembers only the previous image, so only an immediate repeat
+                        // is skipped; repeats further apart are fetched again.
+                        if (lastPath == path + prefix + fileName)
                         {
                             continue;
                         }
-                        path2 = path + rdm1 + fileName;
-                        byte[] bytes = BlogCommon.GetRequestByte(str, ref isbc);
+                        lastPath = path + prefix + fileName;
+                        byte[] bytes = BlogCommon.GetRequestByte(str, ref isError);
                         if (bytes == null)
                         {
                             label1.Text = str + " 读取图片失败~ 正在读取保存图片..." + (i + 2) + "/" + nodeCollection.Count + "~";
@@ -552,7 +552,7 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                         {
                             label1.Text = mess + " 保存图片成功~" + (i + 1) + "/" + nodeCollection.Count;
                         }
-                        FileHelp.SaveImg(path, rdm1 + fileName, bytes);
+                        FileHelp.SaveImg(path, prefix + fileName, bytes);
 
                     }
                 }
