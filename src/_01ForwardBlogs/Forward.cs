@@ -478,7 +478,6 @@ namespace WindowsFormsApplication1._01ForwardBlogs
                             saveImg(docment, folder + "imgs\\", label1.Text + "...");
                             
                             
-                            docment.CreateAttribute("url", url);
                             // These divs are added after the image rewriting, so each saved file
                             // begins with its source URL and author name.
                             docment.DocumentNode.InnerHtml = "<div id='mytext_url'>" + url + "</div><div id='mytext_BlogTitleName'>" + name + "</div>" + docment.DocumentNode.InnerHtml;
